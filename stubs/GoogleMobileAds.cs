@@ -1,0 +1,121 @@
+// Stand-in for the Google Mobile Ads SDK and its Vungle mediation adapter: no ad service is reached.
+// Loading an ad fills it at once; showing a loaded ad raises what a watched ad raises and empties it.
+using System;
+using System.Collections.Generic;
+using GoogleMobileAds.Api.Mediation;
+
+namespace GoogleMobileAds.Api
+{
+    public static class MobileAds
+    {
+        public static void Initialize(string appId) { }
+    }
+
+    public class AdRequest
+    {
+        public readonly List<MediationExtras> MediationExtras = new List<MediationExtras>();
+
+        public class Builder
+        {
+            readonly AdRequest request = new AdRequest();
+            public Builder AddMediationExtras(MediationExtras extras) { request.MediationExtras.Add(extras); return this; }
+            public AdRequest Build() { return request; }
+        }
+    }
+
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message { get; set; }
+    }
+
+    public class Reward : EventArgs
+    {
+        public string Type { get; set; }
+        public double Amount { get; set; }
+    }
+
+    public class InterstitialAd
+    {
+        public readonly string AdUnitId;
+        bool loaded;
+
+        public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdOpening;
+        public event EventHandler<EventArgs> OnAdClosed;
+        public event EventHandler<EventArgs> OnAdLeavingApplication;
+
+        public InterstitialAd(string adUnitId) { AdUnitId = adUnitId; }
+
+        public void LoadAd(AdRequest request)
+        {
+            loaded = true;
+            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool IsLoaded() { return loaded; }
+
+        public void Show()
+        {
+            if (!loaded)
+                return;
+            loaded = false;
+            OnAdOpening?.Invoke(this, EventArgs.Empty);
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public class RewardBasedVideoAd
+    {
+        public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
+        bool loaded;
+
+        public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdOpening;
+        public event EventHandler<EventArgs> OnAdStarted;
+        public event EventHandler<Reward> OnAdRewarded;
+        public event EventHandler<EventArgs> OnAdClosed;
+        public event EventHandler<EventArgs> OnAdLeavingApplication;
+
+        public void LoadAd(AdRequest request, string adUnitId)
+        {
+            loaded = true;
+            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool IsLoaded() { return loaded; }
+
+        public void Show()
+        {
+            if (!loaded)
+                return;
+            loaded = false;
+            OnAdOpening?.Invoke(this, EventArgs.Empty);
+            OnAdStarted?.Invoke(this, EventArgs.Empty);
+            OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}
+
+namespace GoogleMobileAds.Api.Mediation
+{
+    public abstract class MediationExtras
+    {
+        public readonly Dictionary<string, string> Extras = new Dictionary<string, string>();
+    }
+}
+
+namespace GoogleMobileAds.Api.Mediation.Vungle
+{
+    public class VungleInterstitialMediationExtras : MediationExtras
+    {
+        public void SetAllPlacements(string[] placements) { Extras["allPlacements"] = string.Join(",", placements); }
+    }
+
+    public class VungleRewardedVideoMediationExtras : MediationExtras
+    {
+        public void SetAllPlacements(string[] placements) { Extras["allPlacements"] = string.Join(",", placements); }
+    }
+}
