@@ -34,9 +34,9 @@ namespace GoogleMobileAds.Api
         public double Amount { get; set; }
     }
 
-    public class InterstitialAd
+    // What both kinds of ad share: loading fills the ad, showing a loaded one plays it and empties it.
+    public abstract class Ad
     {
-        public readonly string AdUnitId;
         bool loaded;
 
         public event EventHandler<EventArgs> OnAdLoaded;
@@ -44,57 +44,50 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
+
+        protected void Fill()
+        {
+            loaded = true;
+            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool IsLoaded() { return loaded; }
+
+        public void Show()
+        {
+            if (!loaded)
+                return;
+            loaded = false;
+            OnAdOpening?.Invoke(this, EventArgs.Empty);
+            Play();
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected virtual void Play() { }
+    }
+
+    public class InterstitialAd : Ad
+    {
+        public readonly string AdUnitId;
 
         public InterstitialAd(string adUnitId) { AdUnitId = adUnitId; }
 
-        public void LoadAd(AdRequest request)
-        {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        }
-
-        public bool IsLoaded() { return loaded; }
-
-        public void Show()
-        {
-            if (!loaded)
-                return;
-            loaded = false;
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
-        }
+        public void LoadAd(AdRequest request) { Fill(); }
     }
 
-    public class RewardBasedVideoAd
+    public class RewardBasedVideoAd : Ad
     {
         public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
-        bool loaded;
 
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
-        public event EventHandler<EventArgs> OnAdClosed;
-        public event EventHandler<EventArgs> OnAdLeavingApplication;
 
-        public void LoadAd(AdRequest request, string adUnitId)
+        public void LoadAd(AdRequest request, string adUnitId) { Fill(); }
+
+        protected override void Play()
         {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        }
-
-        public bool IsLoaded() { return loaded; }
-
-        public void Show()
-        {
-            if (!loaded)
-                return;
-            loaded = false;
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
             OnAdStarted?.Invoke(this, EventArgs.Empty);
             OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }
 }
