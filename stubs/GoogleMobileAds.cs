@@ -1,7 +1,6 @@
 // Stand-in for the Google Mobile Ads SDK and its Vungle mediation adapter: no ad service is reached.
 // Loading an ad fills it at once; showing a loaded ad raises what a watched ad raises and empties it.
 using System;
-using System.Collections.Generic;
 using GoogleMobileAds.Api.Mediation;
 
 namespace GoogleMobileAds.Api
@@ -13,13 +12,10 @@ namespace GoogleMobileAds.Api
 
     public class AdRequest
     {
-        public readonly List<MediationExtras> MediationExtras = new List<MediationExtras>();
-
         public class Builder
         {
-            readonly AdRequest request = new AdRequest();
-            public Builder AddMediationExtras(MediationExtras extras) { request.MediationExtras.Add(extras); return this; }
-            public AdRequest Build() { return request; }
+            public Builder AddMediationExtras(MediationExtras extras) { return this; }
+            public AdRequest Build() { return new AdRequest(); }
         }
     }
 
@@ -68,9 +64,7 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd : Ad
     {
-        public readonly string AdUnitId;
-
-        public InterstitialAd(string adUnitId) { AdUnitId = adUnitId; }
+        public InterstitialAd(string adUnitId) { }
 
         public void LoadAd(AdRequest request) { Fill(); }
     }
@@ -94,21 +88,18 @@ namespace GoogleMobileAds.Api
 
 namespace GoogleMobileAds.Api.Mediation
 {
-    public abstract class MediationExtras
-    {
-        public readonly Dictionary<string, string> Extras = new Dictionary<string, string>();
-    }
+    public abstract class MediationExtras { }
 }
 
 namespace GoogleMobileAds.Api.Mediation.Vungle
 {
     public class VungleInterstitialMediationExtras : MediationExtras
     {
-        public void SetAllPlacements(string[] placements) { Extras["allPlacements"] = string.Join(",", placements); }
+        public void SetAllPlacements(string[] placements) { }
     }
 
     public class VungleRewardedVideoMediationExtras : MediationExtras
     {
-        public void SetAllPlacements(string[] placements) { Extras["allPlacements"] = string.Join(",", placements); }
+        public void SetAllPlacements(string[] placements) { }
     }
 }
