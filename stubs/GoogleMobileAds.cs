@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads SDK and its Vungle mediation adapter: no ad service is reached.
-// Loading an ad fills it at once; showing a loaded ad raises what a watched ad raises and empties it.
+// Loading an ad fills it at once, unless Ad.FailingLoads asks the next loads to fail as with no network;
+// showing a loaded ad raises what a watched ad raises and empties it. An interstitial is used only once.
 using System;
 using GoogleMobileAds.Api.Mediation;
 
@@ -35,6 +36,8 @@ namespace GoogleMobileAds.Api
     {
         bool loaded;
 
+        public static int FailingLoads;
+
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
@@ -43,6 +46,12 @@ namespace GoogleMobileAds.Api
 
         protected void Fill()
         {
+            if (FailingLoads > 0)
+            {
+                FailingLoads--;
+                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Network Error" });
+                return;
+            }
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
@@ -64,9 +73,13 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd : Ad
     {
-        public InterstitialAd(string adUnitId) { }
+        bool used;
 
-        public void LoadAd(AdRequest request) { Fill(); }
+        public InterstitialAd(string adUnitId) { OnAdOpening += (sender, args) => used = true; }
+
+        public void LoadAd(AdRequest request) { if (!used) Fill(); }
+
+        public void Destroy() { used = true; }
     }
 
     public class RewardBasedVideoAd : Ad

@@ -43,13 +43,17 @@ public class ScriptsTests
     }
 
     [Fact]
-    public void AdsPlayWhenLoadedAndReloadOnlyTheRewardedVideo()
+    public void AdsPlayWhenLoadedAndReloadAfterEachShowOrFailedLoad()
     {
         Engine.Load();
         Assert.True(AdMobAdNetwork.PlayAd(true));
         Assert.True(AdMobAdNetwork.PlayAd(true));
         Assert.True(AdMobAdNetwork.PlayAd(false));
-        Assert.False(AdMobAdNetwork.PlayAd(false));
+        Assert.True(AdMobAdNetwork.PlayAd(false));
+
+        GoogleMobileAds.Api.Ad.FailingLoads = 1;
+        Assert.True(AdMobAdNetwork.PlayAd(false));
+        Assert.True(AdMobAdNetwork.PlayAd(false));
     }
 
     [Fact]

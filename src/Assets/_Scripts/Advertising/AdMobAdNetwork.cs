@@ -217,7 +217,12 @@ public static class AdMobAdNetwork
     public static void HandleOnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
         MonoBehaviour.print("HandleFailedToReceiveAd event received with message: " + args.Message);
-     
+
+        AdRequest requestI = new AdRequest.Builder().
+            AddMediationExtras(extrasInterstitialVungle).
+            Build();
+
+        interstitial.LoadAd(requestI);
     }
 
     public static void HandleOnAdOpened(object sender, EventArgs args)
@@ -228,6 +233,22 @@ public static class AdMobAdNetwork
     public static void HandleOnAdClosed(object sender, EventArgs args)
     {
         MonoBehaviour.print("HandleAdClosed event received");
+
+        //An interstitial is used only once: when it has ended, we cache a new one
+        interstitial.Destroy();
+        interstitial = new InterstitialAd(adUnitIdI);
+
+        interstitial.OnAdLoaded +=             HandleOnAdLoaded;
+        interstitial.OnAdFailedToLoad +=       HandleOnAdFailedToLoad;
+        interstitial.OnAdOpening +=            HandleOnAdOpened;
+        interstitial.OnAdClosed +=             HandleOnAdClosed;
+        interstitial.OnAdLeavingApplication += HandleOnAdLeftApplication;
+
+        AdRequest requestI = new AdRequest.Builder().
+            AddMediationExtras(extrasInterstitialVungle).
+            Build();
+
+        interstitial.LoadAd(requestI);
     }
 
     public static void HandleOnAdLeftApplication(object sender, EventArgs args)
