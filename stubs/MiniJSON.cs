@@ -38,11 +38,3 @@ namespace MiniJSON
         }
     }
 }
-
-namespace MiniJSON2
-{
-    public static class Json
-    {
-        public static object Deserialize(string json) { return MiniJSON.Json.Deserialize(json); }
-    }
-}

@@ -120,7 +120,7 @@ public class ABTest_BiggerLevel : MonoBehaviour
     {
 
 
-        var dic = MiniJSON2.Json.Deserialize(jsonTxt) as Dictionary<string, object>;
+        var dic = MiniJSON.Json.Deserialize(jsonTxt) as Dictionary<string, object>;
         if (dic == null)
         {
             return;
