@@ -46,13 +46,13 @@ public class ABTest_BiggerLevel : MonoBehaviour
 
     private void LoadTest()
     {
-        if (global::DeltaDNA.Singleton<global::DeltaDNA.DDNA>.Instance.HasStarted)
+        if (Singleton<DDNA>.Instance.HasStarted)
         {
-            global::DeltaDNA.Engagement engagement = new global::DeltaDNA.Engagement("logoScreenShowed");
+            Engagement engagement = new Engagement("logoScreenShowed");
             engagement.AddParam("decision_logoScreenNumber", 2);
 
 
-            global::DeltaDNA.Singleton<global::DeltaDNA.DDNA>.Instance.RequestEngagement(engagement, response =>
+            Singleton<DDNA>.Instance.RequestEngagement(engagement, response =>
             {
                 Debug.Log("GAMEPLAY: " + MiniJSON.Json.Serialize(response));
 
