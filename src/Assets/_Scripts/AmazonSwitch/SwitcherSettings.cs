@@ -23,7 +23,7 @@ public class SwitcherSettings : ScriptableObject
         {
             if (instance == null)
             {
-                instance = instance = AdNetworkSettingsHelper.GetResourceInstance<SwitcherSettings>(
+                instance = AdNetworkSettingsHelper.GetResourceInstance<SwitcherSettings>(
                    "_FPSProject/Scripts/AmazonSwitch",
                    "Resources",
                    typeof(SwitcherSettings).Name,
