@@ -38,9 +38,9 @@ public class AgentSpawner : MonoBehaviour
                 Transform spawnPoint = spawnPoints[Random.Range(0, spawnPoints.Count)];
                 if (spawnPoint)
                 {
-                    Quaternion randorp = Quaternion.AngleAxis(Random.Range(0.0f, 360.0f), Vector3.up);
+                    Quaternion randomRotation = Quaternion.AngleAxis(Random.Range(0.0f, 360.0f), Vector3.up);
 
-                    GameObject newAgent = Instantiate(agentPrefab, spawnPoint.position, randorp);
+                    GameObject newAgent = Instantiate(agentPrefab, spawnPoint.position, randomRotation);
                     newAgent.transform.parent = transform;
                     timeAtLastSpawn = Time.time;
                 }
