@@ -64,7 +64,7 @@ public class BaseCharacterController : MonoBehaviour {
 
   }
 
-  protected void UpdateOreintation()
+  protected void UpdateOrientation()
   {
     if (targetEnemy) {
       UpdateOrientationAttack();
